@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using IKVM.Attributes;
-using IKVM.Runtime;
 using com.lornetro.util;
 using java.io;
 using java.lang;
@@ -1159,7 +1158,7 @@ namespace com.lornetro.util
 			string text2 = aFilePath;
 			object obj = ":\\";
 			string[] array2;
-			if (String.instancehelper_contains(aFilePath, (CharSequence)obj))
+			if (String.instancehelper_contains(aFilePath, (string)obj))
 			{
 				// A drive path such as "C:\a\b" splits into the drive "C" and the rest "a\b", and
 				// the drive gets its colon back; this relies on a single ":\" occurring in the
@@ -1307,7 +1306,7 @@ namespace com.lornetro.util
 			}
 			else
 			{
-				result = this.scanAllTextFiles(null, aSubDirs);
+				result = this.scanAllTextFiles((FileFilter)null, aSubDirs);
 			}
 			return result;
 		}
@@ -1363,7 +1362,7 @@ namespace com.lornetro.util
 			}
 			else
 			{
-				result = this.scanAllFiles(null, aSubDirs);
+				result = this.scanAllFiles((FileFilter)null, aSubDirs);
 			}
 			return result;
 		}
