@@ -7,9 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using BeldeLix.Console.AdxComponents; // pour netAdxComponentProvider.CAdxComponentProvider;
-using BeldeLix.Console.CommonControls;
 using BeldeLix.Console.Comm.Client;
-using BeldeLix.Console.Comm.Exceptions;  // access client server classes
 using BeldeLix.Console.Modules; // Consoles modules classes
 using BeldeLix.Console.ModulesCommons; // commons classes for consoles modules
 using BeldeLix.Console.Moduleweb; // pour ModuleVTWebServersDll.VTWebServer_WebCtrl;
@@ -19,10 +17,7 @@ using BeldeLix.Console.Resources.Texts; // resources texts classes
 using BeldeLix.Console.Traces;
 using Config = BeldeLix.Console.Resources.Configuration.Config; // resources traces classes
 using BeldeLix.Console.Resources.Configuration;
-using BeldeLix.Console.ModulesCommons.Arguments;
-using BeldeLix.Console.Resources.Log4NetBridge;
 using BeldeLix.Console.Comm;
-using BeldeLix.Console.ModulesCommons.UserControls;
 
 namespace BeldeLix.Console.Webserver
 

@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Xml;
+using BeldeLix.Console.AdxComponents;
+using BeldeLix.Console.Comm;
+using BeldeLix.Console.Comm.Client;
+using BeldeLix.Console.Resources;
+using BeldeLix.Console.Resources.Configuration;
+using BeldeLix.Console.Resources.Texts;
+using BeldeLix.Console.Webserver;
+using BeldeLix.Console.Webserver.ResultPanes;
+
+namespace BeldeLix.Console.Moduleweb
+{
+    /// <summary>
+    /// Web server module's link with the admin servers: requests (lock, unlock, screens,
+    /// components) and the result view that shows each screen in the console's module panel.
+    /// Contrôleur du module web : requêtes au serveur d'administration et vue des résultats.
+    /// </summary>
+    public class VTWebCtrl
+    {
+        private readonly Config _cfgConfig;
+
+        private readonly IText _consoleTextHelper;
+
+        private readonly VTWebScopePane _scopePane;
+
+        private readonly VTWebResultPane _resultPane = new VTWebResultPane();
+
+        public VTWebCtrl(Config pConfig, VTWebScopePane pScopePane)
+        {
+            _cfgConfig = pConfig;
+            _consoleTextHelper = ResourceHelper.GetText(pConfig);
+            _scopePane = pScopePane;
+        }
+
+        /// <summary>The server the next requests go to; false when there is none.</summary>
+        public IServer Server { get; private set; }
+
+        public bool LoadServer(IServer pServer, Config pConfig)
+        {
+            Server = pServer;
+            return pServer != null;
+        }
+
+        /// <summary>
+        /// An x3webadmin request for a command, on the web server of the document (a
+        /// &lt;webserver name&gt; document or a configuration document with ./module/@name).
+        /// </summary>
+        public string GetXmlRequest(XmlDocument pXmlWeb, string pCommand)
+        {
+            XmlElement root = pXmlWeb?.DocumentElement;
+            string id = root == null ? "" : root.HasAttribute("name") ? root.GetAttribute("name")
+                : root.SelectSingleNode("./module/@name")?.Value ?? "";
+            var request = new XmlDocument();
+            request.LoadXml("<x3webadmin><request/></x3webadmin>");
+            var order = (XmlElement)request.DocumentElement.FirstChild;
+            order.SetAttribute("command", pCommand);
+            order.SetAttribute("webserver", id);
+            return request.OuterXml;
+        }
+
+        /// <summary>Sends a request; CST_RESPONSE_OK with the reply, or the admin server's message.</summary>
+        public string AdxAdminRequest(XmlDocument pXmlWeb, ISadFsq pClient, string pRequest, out XmlDocument pReply)
+        {
+            pReply = new XmlDocument();
+            pReply.LoadXml(pClient.Request(pRequest));
+            if (pReply.SelectSingleNode("/x3webadmin/reply/@status")?.Value == AdxServer.CST_RESPONSE_OK)
+            {
+                return AdxServer.CST_RESPONSE_OK;
+            }
+            return pReply.SelectSingleNode("/x3webadmin/reply/message")?.InnerText;
+        }
+
+        public string AdxAdminLock(XmlDocument pXmlWeb, ISadFsq pClient)
+        {
+            return AdxAdminRequest(pXmlWeb, pClient, GetXmlRequest(pXmlWeb, "lock"), out _);
+        }
+
+        public string AdxAdminUnLock(XmlDocument pXmlWeb, ISadFsq pClient)
+        {
+            return AdxAdminRequest(pXmlWeb, pClient, GetXmlRequest(pXmlWeb, "unlock"), out _);
+        }
+
+        /// <summary>The components of the asked families installed on a host; throws with the admin server's message.</summary>
+        public IList<IAdxComponent> GetItemComponentDelegate(string pServerName, string[] pFamilies)
+        {
+            XmlElement data = Ask(ServerProvider.GetServer(pServerName, _cfgConfig), null, "components", out string resp);
+            if (data == null)
+            {
+                throw new InvalidOperationException(resp);
+            }
+            var components = new List<IAdxComponent>();
+            foreach (XmlElement xmlComponent in data.SelectNodes("component"))
+            {
+                var component = new CAdxComponent(xmlComponent);
+                if (Array.IndexOf(pFamilies, component.Family) != -1)
+                {
+                    components.Add(component);
+                }
+            }
+            return components;
+        }
+
+        /// <summary>Shows a web server's configuration document; false when it is not one.</summary>
+        public bool LoadWebServer(XmlDocument pXmlConfig)
+        {
+            if (pXmlConfig?.DocumentElement?.SelectSingleNode("./module") == null)
+            {
+                return false;
+            }
+            ShowScreen(VTWebServerScreenType.WEBSERVER, ToText(pXmlConfig.ChildNodes));
+            return true;
+        }
+
+        /// <summary>Settings screen: its configuration document goes to the pane, which shows it and builds the solutions tree.</summary>
+        public void LoadWebServerResultPane(XmlDocument pXmlWeb)
+        {
+            XmlNode config = LoadScreen(pXmlWeb, VTWebServerScreenType.WEBSERVER)?.SelectSingleNode("*");
+            if (config != null)
+            {
+                var xmlConfig = new XmlDocument();
+                xmlConfig.AppendChild(xmlConfig.ImportNode(config, true));
+                if (!_scopePane.LoadWebServer(xmlConfig))
+                {
+                    ShowScreen(VTWebServerScreenType.WEBSERVER, ToText(xmlConfig.ChildNodes));
+                }
+            }
+        }
+
+        public void LoadServicesResultPane(XmlDocument pXmlWeb)
+        {
+            LoadScreen(pXmlWeb, VTWebServerScreenType.SERVICES);
+        }
+
+        public void LoadFoldersResultPane(XmlDocument pXmlWeb)
+        {
+            LoadScreen(pXmlWeb, VTWebServerScreenType.FOLDERS);
+        }
+
+        public void loadWebServicesResultPane(XmlDocument pXmlWeb)
+        {
+            LoadScreen(pXmlWeb, VTWebServerScreenType.WEBSERVICES);
+        }
+
+        /// <summary>Asks the web server's host for a screen and shows its data, or the failure; the data or null.</summary>
+        private XmlElement LoadScreen(XmlDocument pXmlWeb, VTWebServerScreenType pScreen)
+        {
+            IServer server = ServerProvider.GetServer(pXmlWeb.DocumentElement.SelectSingleNode("./servername")?.InnerText, _cfgConfig);
+            XmlElement data = Ask(server, pXmlWeb, pScreen.ToString().ToLowerInvariant(), out string resp);
+            if (data == null)
+            {
+                _scopePane.Console.SetStatusText(_consoleTextHelper.GetText("errCommandLaunch"));
+            }
+            ShowScreen(pScreen, data == null ? _consoleTextHelper.GetText("errCommandLaunch") + Config.LocalPlatformBr + resp : ToText(data.ChildNodes));
+            return data;
+        }
+
+        /// <summary>Connects to a host and sends one command; the reply's data, or null with the reason in pResp.</summary>
+        private XmlElement Ask(IServer pServer, XmlDocument pXmlWeb, string pCommand, out string pResp)
+        {
+            pResp = _consoleTextHelper.GetText("errConnectEchec");
+            if (!LoadServer(pServer, _cfgConfig))
+            {
+                return null;
+            }
+            ISadFsq cltServer = ClientBuilder.NewSadfsq(pServer, _cfgConfig);
+            pResp = cltServer.Connect();
+            XmlDocument reply = null;
+            if (pResp == AdxServer.CST_RESPONSE_OK)
+            {
+                pResp = AdxAdminRequest(pXmlWeb, cltServer, GetXmlRequest(pXmlWeb, pCommand), out reply);
+                cltServer.Close();
+            }
+            return pResp == AdxServer.CST_RESPONSE_OK ? (XmlElement)reply.SelectSingleNode("/x3webadmin/reply/data") : null;
+        }
+
+        private void ShowScreen(VTWebServerScreenType pScreen, string pContent)
+        {
+            string[] titles = { "btnConfig", "btnAdmin", "btnPublications", "btnWebservices" };
+            _resultPane.Show(pScreen, _consoleTextHelper.GetText(titles[(int)pScreen]), pContent);
+            _scopePane.Console.SetModulePanel(_resultPane);
+        }
+
+        private static string ToText(XmlNodeList pNodes)
+        {
+            var text = new StringBuilder();
+            var settings = new XmlWriterSettings
+            {
+                Indent = true, OmitXmlDeclaration = true, NewLineChars = Config.LocalPlatformBr,
+                ConformanceLevel = ConformanceLevel.Fragment
+            };
+            using (XmlWriter writer = XmlWriter.Create(text, settings))
+            {
+                foreach (XmlNode node in pNodes)
+                {
+                    node.WriteTo(writer);
+                }
+            }
+            return text.ToString();
+        }
+    }
+}
