@@ -5,7 +5,8 @@
 //     <host>
 //       <component name="WEB1" family="WEB" component.web.path="/opt/web1"/>   (server = the host)
 //       <webserver name="WEB1">          what that web server answers, one element a command:
-//         <webserver>...</webserver>      settings screen (its configuration document)
+//         <webserver><module name="WEB1"><component.web.servername>host</component.web.servername>
+//           ...</module></webserver>      settings screen (its configuration)
 //         <services>...</services> <folders>...</folders> <webservices>...</webservices>
 //         <getx3world><solutions>...</solutions></getx3world>
 //       </webserver>

@@ -44,20 +44,14 @@ namespace BeldeLix.Console.Moduleweb
             return pServer != null;
         }
 
-        /// <summary>
-        /// An x3webadmin request for a command, on the web server of the document (a
-        /// &lt;webserver name&gt; document or a configuration document with ./module/@name).
-        /// </summary>
+        /// <summary>An x3webadmin request for a command, on the web server of a &lt;webserver name&gt; document.</summary>
         public string GetXmlRequest(XmlDocument pXmlWeb, string pCommand)
         {
-            XmlElement root = pXmlWeb?.DocumentElement;
-            string id = root == null ? "" : root.HasAttribute("name") ? root.GetAttribute("name")
-                : root.SelectSingleNode("./module/@name")?.Value ?? "";
             var request = new XmlDocument();
             request.LoadXml("<x3webadmin><request/></x3webadmin>");
             var order = (XmlElement)request.DocumentElement.FirstChild;
             order.SetAttribute("command", pCommand);
-            order.SetAttribute("webserver", id);
+            order.SetAttribute("webserver", pXmlWeb?.DocumentElement.GetAttribute("name") ?? "");
             return request.OuterXml;
         }
 
@@ -103,29 +97,34 @@ namespace BeldeLix.Console.Moduleweb
             return components;
         }
 
-        /// <summary>Shows a web server's configuration document; false when it is not one.</summary>
-        public bool LoadWebServer(XmlDocument pXmlConfig)
+        /// <summary>Shows the configuration (./module) of a web server's document; false when it has none.</summary>
+        public bool LoadWebServer(XmlDocument pXmlWeb)
         {
-            if (pXmlConfig?.DocumentElement?.SelectSingleNode("./module") == null)
+            XmlNodeList module = pXmlWeb?.DocumentElement?.SelectNodes("./module");
+            if (module == null || module.Count == 0)
             {
                 return false;
             }
-            ShowScreen(VTWebServerScreenType.WEBSERVER, ToText(pXmlConfig.ChildNodes));
+            ShowScreen(VTWebServerScreenType.WEBSERVER, ToText(module));
             return true;
         }
 
-        /// <summary>Settings screen: its configuration document goes to the pane, which shows it and builds the solutions tree.</summary>
+        /// <summary>
+        /// Settings screen: the web server's configuration (its &lt;module&gt;) replaces the one in
+        /// the document, which goes to the pane; the pane shows it and builds the solutions tree.
+        /// </summary>
         public void LoadWebServerResultPane(XmlDocument pXmlWeb)
         {
-            XmlNode config = LoadScreen(pXmlWeb, VTWebServerScreenType.WEBSERVER)?.SelectSingleNode("*");
-            if (config != null)
+            XmlNode module = LoadScreen(pXmlWeb, VTWebServerScreenType.WEBSERVER)?.SelectSingleNode("module");
+            if (module != null)
             {
-                var xmlConfig = new XmlDocument();
-                xmlConfig.AppendChild(xmlConfig.ImportNode(config, true));
-                if (!_scopePane.LoadWebServer(xmlConfig))
+                XmlNode oldModule = pXmlWeb.DocumentElement.SelectSingleNode("./module");
+                if (oldModule != null)
                 {
-                    ShowScreen(VTWebServerScreenType.WEBSERVER, ToText(xmlConfig.ChildNodes));
+                    pXmlWeb.DocumentElement.RemoveChild(oldModule);
                 }
+                pXmlWeb.DocumentElement.AppendChild(pXmlWeb.ImportNode(module, true));
+                _scopePane.LoadWebServer(pXmlWeb);
             }
         }
 
