@@ -25,6 +25,16 @@ namespace BeldeLix.Console.Tests
 
         protected CConsoleForm Form;
 
+        private readonly Queue<Func<Form, DialogResult>> _answers = new Queue<Func<Form, DialogResult>>();
+
+        private readonly List<string> _dialogs = new List<string>();
+
+        private readonly HashSet<Form> _seen = new HashSet<Form>();
+
+        private readonly List<string> _unexpected = new List<string>();
+
+        private Timer _dialogTimer;
+
         protected ConsoleTestBase()
         {
             Directory.CreateDirectory(Path.Combine(Dir, "admin"));
@@ -37,8 +47,13 @@ namespace BeldeLix.Console.Tests
 
         public void Dispose()
         {
+            _dialogTimer?.Dispose();
             Form?.Dispose();
             Directory.Delete(Dir, true);
+            if (_answers.Count > 0 || _unexpected.Count > 0)
+            {
+                throw new InvalidOperationException("Dialogs not as expected: " + string.Join(", ", _unexpected));
+            }
         }
 
         protected ModuleVTWebServer Module => (ModuleVTWebServer)Form.Module;
@@ -75,6 +90,9 @@ namespace BeldeLix.Console.Tests
         {
             Form = Program.Start(new Config(Path.Combine(Dir, "console.ini")));
             Form.Show();
+            _dialogTimer = new Timer { Interval = 50 };
+            _dialogTimer.Tick += AnswerDialog;
+            _dialogTimer.Start();
         }
 
         protected TreeNode Node(string pText) => AllNodes(Form.Tree.Nodes).First(n => n.Text.StartsWith(pText));
@@ -92,31 +110,29 @@ namespace BeldeLix.Console.Tests
             pToolBar.Items.Cast<ToolStripItem>().First(i => i.Text == pText).PerformClick();
 
         /// <summary>Runs an action, answering each modal dialog it opens with the next answer; the dialogs' titles.</summary>
-        protected static List<string> Answer(Action pAction, params Func<Form, DialogResult>[] pAnswers)
+        protected List<string> Answer(Action pAction, params Func<Form, DialogResult>[] pAnswers)
         {
-            var titles = new List<string>();
-            var seen = new HashSet<Form>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
+            _answers.Clear();
+            pAnswers.ToList().ForEach(_answers.Enqueue);
+            int first = _dialogs.Count;
+            pAction();
+            return _dialogs.Skip(first).ToList();
+        }
+
+        /// <summary>Answers the next modal dialog; one that no test expects is cancelled and fails the test.</summary>
+        private void AnswerDialog(object pSender, EventArgs pArgs)
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && !_seen.Contains(f));
+            if (dialog != null)
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && !seen.Contains(f));
-                if (dialog != null && titles.Count < pAnswers.Length)
+                _seen.Add(dialog);
+                _dialogs.Add(dialog.Text);
+                if (_answers.Count == 0)
                 {
-                    seen.Add(dialog);
-                    titles.Add(dialog.Text);
-                    dialog.DialogResult = pAnswers[titles.Count - 1](dialog);
+                    _unexpected.Add(dialog.Text);
                 }
-            };
-            timer.Start();
-            try
-            {
-                pAction();
+                dialog.DialogResult = _answers.Count > 0 ? _answers.Dequeue()(dialog) : DialogResult.Cancel;
             }
-            finally
-            {
-                timer.Dispose();
-            }
-            return titles;
         }
     }
 }

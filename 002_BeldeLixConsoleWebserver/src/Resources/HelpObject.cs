@@ -4,7 +4,8 @@ namespace BeldeLix.Console.Resources.Help
 {
     /// <summary>
     /// A help file whose topics open through Windows Forms' Help (under Mono, the viewer named
-    /// by MONO_HELP_VIEWER, given "file::topic").
+    /// by MONO_HELP_VIEWER, given "file::/topic"). The keyword form of ShowHelp opens a topic on
+    /// .NET and is the one that Mono implements.
     /// Fichier d'aide.
     /// </summary>
     public class HelpObject
@@ -18,7 +19,7 @@ namespace BeldeLix.Console.Resources.Help
 
         public void ShowHelpTopic(Control pParent, string pTopic)
         {
-            System.Windows.Forms.Help.ShowHelp(pParent, HelpFile, HelpNavigator.Topic, pTopic);
+            System.Windows.Forms.Help.ShowHelp(pParent, HelpFile, pTopic);
         }
     }
 }
