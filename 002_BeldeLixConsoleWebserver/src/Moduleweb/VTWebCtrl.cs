@@ -180,6 +180,8 @@ namespace BeldeLix.Console.Moduleweb
             string[] titles = { "btnConfig", "btnAdmin", "btnPublications", "btnWebservices" };
             _resultPane.Show(pScreen, _consoleTextHelper.GetText(titles[(int)pScreen]), pContent);
             _scopePane.Console.SetModulePanel(_resultPane);
+            // The screen ends the command that the pane's notice announced.
+            _scopePane.Console.FastDialog.CloseAlert();
         }
 
         private static string ToText(XmlNodeList pNodes)
