@@ -139,8 +139,8 @@ namespace BeldeLix.Console
             {
                 _menu.Items.Add(NewMenuItem(entry));
             }
-            FillToolBar(_moduleToolBar, _module.ModuleToolBar, ToolStripItemDisplayStyle.ImageAndText);
-            FillToolBar(_scopeToolBar, _pane.ScopeSmallToolBar, ToolStripItemDisplayStyle.ImageAndText);
+            FillToolBar(_moduleToolBar, _module.ModuleToolBar);
+            FillToolBar(_scopeToolBar, _pane.ScopeSmallToolBar);
             // The tree is rebuilt only when the pane publishes new elements, so a selection made
             // by the user is not lost when only the menus change.
             if (_drawnElements != _pane.Elements)
@@ -191,7 +191,7 @@ namespace BeldeLix.Console
             return item;
         }
 
-        private void FillToolBar(ToolStrip pToolStrip, IToolBarButton[] pButtons, ToolStripItemDisplayStyle pStyle)
+        private void FillToolBar(ToolStrip pToolStrip, IToolBarButton[] pButtons)
         {
             pToolStrip.Items.Clear();
             foreach (IToolBarButton button in pButtons ?? new IToolBarButton[0])
@@ -204,7 +204,7 @@ namespace BeldeLix.Console
                 // Placeholder icons are blank, so a button without text shows its tooltip.
                 var item = new ToolStripButton(button.Text ?? button.ToolTipText, button.Icon?.ToBitmap())
                 {
-                    ToolTipText = button.ToolTipText, Checked = button.Pushed, DisplayStyle = pStyle
+                    ToolTipText = button.ToolTipText, Checked = button.Pushed, DisplayStyle = ToolStripItemDisplayStyle.ImageAndText
                 };
                 item.Click += (sender, e) =>
                 {

@@ -15,6 +15,7 @@ namespace BeldeLix.Console.AdxComponents
     /// </summary>
     public class AdxFrmInstallation : Form
     {
+        /// <summary>Who installs: the console's installer is the only kind.</summary>
         public enum InstallationType
         {
             SUPER_INSTALLER
@@ -41,7 +42,6 @@ namespace BeldeLix.Console.AdxComponents
         {
             _getItemComponent = pGetItemComponent;
             _families = pFamilies;
-            Type = pType;
             Text = pTitle ?? string.Join(", ", pFamilies);
             ClientSize = new System.Drawing.Size(390, 265);
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -60,8 +60,6 @@ namespace BeldeLix.Console.AdxComponents
                 _lblMessage, _btnOk, _btnCancel
             });
         }
-
-        public InstallationType Type { get; }
 
         /// <summary>The chosen component.</summary>
         public object SelectedObject => _lstComponents.SelectedItem;

@@ -35,12 +35,9 @@ namespace BeldeLix.Console.Moduleweb
             _scopePane = pScopePane;
         }
 
-        /// <summary>The server the next requests go to; false when there is none.</summary>
-        public IServer Server { get; private set; }
-
+        /// <summary>True when there is a server to send requests to.</summary>
         public bool LoadServer(IServer pServer, Config pConfig)
         {
-            Server = pServer;
             return pServer != null;
         }
 

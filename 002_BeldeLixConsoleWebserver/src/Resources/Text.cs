@@ -25,7 +25,7 @@ namespace BeldeLix.Console.Resources.Texts
                 int pos = line.IndexOf('=');
                 if (pos > 0)
                 {
-                    _texts[line.Substring(0, pos).Trim()] = line.Substring(pos + 1).Trim().Replace("\\n", "\n");
+                    _texts[line.Substring(0, pos).Trim()] = line.Substring(pos + 1).Trim();
                 }
             }
         }
