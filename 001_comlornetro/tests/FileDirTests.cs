@@ -55,8 +55,8 @@ namespace com.lornetro.tests
 			lRoot.setScanListner(this);
 			java.util.ArrayList lSorted = lRoot.getMySortedFiles(null, true, true);
 			Assert.Equal(new[] { ".svn", "a.txt", "b.java", "c.bin", "sub" }, Names(lSorted));
-			Assert.IsType<CXFileText>(lSorted.get(1));
-			Assert.IsType<CXFileDir>(lSorted.get(4));
+			Assert.IsType<CXFileText>(lSorted.Cast<object>().ElementAt(1));
+			Assert.IsType<CXFileDir>(lSorted.Cast<object>().ElementAt(4));
 			Assert.Equal(new[] { "0:0:.svn", "0:1:a.txt", "0:2:b.java", "0:3:c.bin", "0:4:sub" }, pEvents);
 
 			java.util.ArrayList lFiles = Root.getMyFiles(null, false);

@@ -38,8 +38,6 @@ namespace java.util
 			return true;
 		}
 
-		public object get(int aIndex) => pItems[aIndex];
-
 		public int size() => pItems.Count;
 
 		public Iterator iterator() => new ListIterator(pItems.GetEnumerator());
