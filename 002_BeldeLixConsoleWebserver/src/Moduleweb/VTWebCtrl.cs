@@ -112,35 +112,38 @@ namespace BeldeLix.Console.Moduleweb
         /// </summary>
         public void LoadWebServerResultPane(XmlDocument pXmlWeb)
         {
-            XmlNode module = LoadScreen(pXmlWeb, VTWebServerScreenType.WEBSERVER)?.SelectSingleNode("module");
-            if (module != null)
+            XmlElement data = LoadScreen(pXmlWeb, VTWebServerScreenType.WEBSERVER);
+            XmlNode module = data?.SelectSingleNode("module");
+            if (module == null)
             {
-                XmlNode oldModule = pXmlWeb.DocumentElement.SelectSingleNode("./module");
-                if (oldModule != null)
-                {
-                    pXmlWeb.DocumentElement.RemoveChild(oldModule);
-                }
-                pXmlWeb.DocumentElement.AppendChild(pXmlWeb.ImportNode(module, true));
-                _scopePane.LoadWebServer(pXmlWeb);
+                ShowScreenData(VTWebServerScreenType.WEBSERVER, data);
+                return;
             }
+            XmlNode oldModule = pXmlWeb.DocumentElement.SelectSingleNode("./module");
+            if (oldModule != null)
+            {
+                pXmlWeb.DocumentElement.RemoveChild(oldModule);
+            }
+            pXmlWeb.DocumentElement.AppendChild(pXmlWeb.ImportNode(module, true));
+            _scopePane.LoadWebServer(pXmlWeb);
         }
 
         public void LoadServicesResultPane(XmlDocument pXmlWeb)
         {
-            LoadScreen(pXmlWeb, VTWebServerScreenType.SERVICES);
+            ShowScreenData(VTWebServerScreenType.SERVICES, LoadScreen(pXmlWeb, VTWebServerScreenType.SERVICES));
         }
 
         public void LoadFoldersResultPane(XmlDocument pXmlWeb)
         {
-            LoadScreen(pXmlWeb, VTWebServerScreenType.FOLDERS);
+            ShowScreenData(VTWebServerScreenType.FOLDERS, LoadScreen(pXmlWeb, VTWebServerScreenType.FOLDERS));
         }
 
         public void loadWebServicesResultPane(XmlDocument pXmlWeb)
         {
-            LoadScreen(pXmlWeb, VTWebServerScreenType.WEBSERVICES);
+            ShowScreenData(VTWebServerScreenType.WEBSERVICES, LoadScreen(pXmlWeb, VTWebServerScreenType.WEBSERVICES));
         }
 
-        /// <summary>Asks the web server's host for a screen and shows its data, or the failure; the data or null.</summary>
+        /// <summary>Asks the web server's host for a screen; its data, or null once the failure is shown.</summary>
         private XmlElement LoadScreen(XmlDocument pXmlWeb, VTWebServerScreenType pScreen)
         {
             IServer server = ServerProvider.GetServer(pXmlWeb.DocumentElement.SelectSingleNode("./servername")?.InnerText, _cfgConfig);
@@ -148,9 +151,18 @@ namespace BeldeLix.Console.Moduleweb
             if (data == null)
             {
                 _scopePane.Console.SetStatusText(_consoleTextHelper.GetText("errCommandLaunch"));
+                ShowScreen(pScreen, _consoleTextHelper.GetText("errCommandLaunch") + Config.LocalPlatformBr + resp);
             }
-            ShowScreen(pScreen, data == null ? _consoleTextHelper.GetText("errCommandLaunch") + Config.LocalPlatformBr + resp : ToText(data.ChildNodes));
             return data;
+        }
+
+        /// <summary>Shows a screen's data; nothing for a failed request, whose failure is shown already.</summary>
+        private void ShowScreenData(VTWebServerScreenType pScreen, XmlElement pData)
+        {
+            if (pData != null)
+            {
+                ShowScreen(pScreen, ToText(pData.ChildNodes));
+            }
         }
 
         /// <summary>Connects to a host and sends one command; the reply's data, or null with the reason in pResp.</summary>
