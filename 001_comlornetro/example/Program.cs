@@ -21,10 +21,12 @@ namespace com.lornetro.example
 			}
 			CXFileDir lDir = new CXFileDir(aArgs[0]);
 			lDir.setScanListner(new Program());
-			CXSortListFiles lFiles = lDir.scanAllTextFiles(CXFileDir.getExcluderSvn(CXFileDir.getFilterExtension(aArgs[1])), true);
+			FileFilter lFilter = CXFileDir.getExcluderSvn(CXFileDir.getFilterExtension(aArgs[1]));
+			CXSortListFiles lFiles = lDir.scanAllTextFiles(lFilter, true);
 			System.Console.WriteLine(lFiles.size() + " text files found");
 			lDir.setScanListner(null);
-			CXFileDir.dirToUtf8ByExt(lDir, aArgs[1], null, true);
+			long lCount = CXFileDir.dirToUtf8(lDir, lFilter, java.nio.charset.Charset.forName("ISO-8859-1"), true);
+			System.Console.WriteLine(lCount + " files converted to UTF-8");
 			return 0;
 		}
 

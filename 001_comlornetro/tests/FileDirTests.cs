@@ -224,9 +224,12 @@ namespace com.lornetro.tests
 			Assert.Equal("déjà", File.ReadAllText(P("sub/deep/u.txt")));
 			Assert.Equal(0, CXFileDir.dirToUtf8ByExt(Root.addSubDir("sub"), "txt;java", "windows-1252", false));
 
+			// The example's form: through the scan's filter, so files under .svn stay as they are.
 			Write("win.txt", "\u20ac", System.Text.Encoding.GetEncoding(1252));
-			Assert.Equal(1, CXFileDir.dirToUtf8ByExt(Root, "txt", "windows-1252", false));
+			Write(".svn/s.txt", "caf\u00e9", System.Text.Encoding.Latin1);
+			Assert.Equal(1, CXFileDir.dirToUtf8(Root, CXFileDir.getExcluderSvn(CXFileDir.getFilterExtension("txt")), java.nio.charset.Charset.forName("windows-1252"), false));
 			Assert.Equal("\u20ac", File.ReadAllText(P("win.txt")));
+			Assert.Equal(new byte[] { (byte)'c', (byte)'a', (byte)'f', 0xE9 }, File.ReadAllBytes(P(".svn/s.txt")));
 
 			Assert.Equal("srcDir not found [" + P("missing") + "]", Assert.Throws<java.lang.Exception>(() => CXFileDir.dirToUtf8ByExt(new CXFileDir(P("missing")), "txt", null, false)).Message);
 			Assert.Equal("Files extensions list is empty (separator is ';')", Assert.Throws<java.lang.Exception>(() => CXFileDir.dirToUtf8ByExt(Root, " ", null, false)).Message);
@@ -242,6 +245,7 @@ namespace com.lornetro.tests
 			Assert.Equal(pRoot, new CXFileDir(pRoot + "//").getPath(false));
 			Assert.Equal(P("x/y"), CXFileDir.newInstance(Root, "x", null, " ", "/y").getAbsolutePath());
 			Assert.Equal(lSep + "x" + lSep + "y", CXFileDir.newInstance("x", "\\y").getAbsolutePath());
+			Assert.Equal(lSep + "a" + lSep + "5" + lSep + "true" + lSep + "2.5", CXFileDir.newInstance("a", 5, true, 2.5).getAbsolutePath());
 			Assert.Equal(P("sub/deep"), Root.addSubDir("/sub//deep/").getAbsolutePath());
 			Assert.Equal(P("sub"), Root.addSubDir("sub/deep").getParentDirectory().getAbsolutePath());
 			Assert.Equal(Path.GetTempPath().TrimEnd('/'), CXFileDir.getTempDir().getAbsolutePath());

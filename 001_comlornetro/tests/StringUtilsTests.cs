@@ -70,6 +70,7 @@ namespace com.lornetro.tests
 			Assert.Equal("a;b", CXStringUtils.stringListToString(lList, ";"));
 			Assert.Equal("", CXStringUtils.stringListToString(CXStringUtils.strToList(null, ",")));
 			Assert.Equal("x=1 ok=true", CXStringUtils.appendInSB(new java.lang.StringBuilder().append("x="), "%d ok=%b", 1, true).toString());
+			Assert.Equal("00042|1.50|ff|z|a   |+1,234|1.01|-1.23e+04|ffffffff", CXStringUtils.appendInSB(new java.lang.StringBuilder(), "%05d|%.2f|%x|%c|%-4s|%+,d|%.2f|%.2e|%x", 42, 1.5, 255, 'z', "a", 1234, 1.005, -12345.0, -1).toString());
 			string lStack = CXStringUtils.getExceptionStack(new InvalidOperationException("boom"));
 			Assert.StartsWith("System.InvalidOperationException: boom", lStack);
 			Assert.Equal("410062006300", CXStringUtils.strtoHexadecimal("Abc"));

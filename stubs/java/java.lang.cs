@@ -10,7 +10,7 @@ namespace java.lang
 	{
 		public static string instancehelper_toString(object aObj)
 		{
-			return aObj.ToString();
+			return String.toJavaString(aObj);
 		}
 	}
 
@@ -119,43 +119,78 @@ namespace java.lang
 			return Regex.Replace(aStr, aRegex, lNet.ToString());
 		}
 
-		/** Java's String.format for %s, %b, %d, %n and %%. */
+		/**
+		 * Java's String.format: %[flags][width][.precision]conversion for s, b, c, d, x, X, e, f, n
+		 * and %, with the flags -, 0, + and , ; e and f round half up the value's shortest decimal form.
+		 */
 		public static string format(string aFormat, params object[] aArgs)
 		{
-			var lRes = new global::System.Text.StringBuilder();
 			int lArg = 0;
-			for (int i = 0; i < aFormat.Length; i++)
+			return Regex.Replace(aFormat, @"%([-0+,]*)(\d*)(?:\.(\d+))?(.)", lMatch =>
 			{
-				char lCh = aFormat[i];
-				if (lCh != '%' || i + 1 == aFormat.Length)
+				string lFlags = lMatch.Groups[1].Value;
+				int lWidth = lMatch.Groups[2].Length > 0 ? int.Parse(lMatch.Groups[2].Value, CultureInfo.InvariantCulture) : 0;
+				int lPrec = lMatch.Groups[3].Success ? int.Parse(lMatch.Groups[3].Value, CultureInfo.InvariantCulture) : -1;
+				char lConv = lMatch.Groups[4].Value[0];
+				if (lConv == 'n')
 				{
-					lRes.Append(lCh);
-					continue;
+					return "\n";
 				}
-				char lConv = aFormat[++i];
+				object lValue = lConv == '%' ? "%" : aArgs[lArg++];
+				string lSign = "";
+				string lText;
 				switch (lConv)
 				{
 					case '%':
-						lRes.Append('%');
-						break;
-					case 'n':
-						lRes.Append('\n');
-						break;
 					case 's':
-						lRes.Append(toJavaString(aArgs[lArg++]));
+						lText = toJavaString(lValue);
 						break;
 					case 'b':
-						object lValue = aArgs[lArg++];
-						lRes.Append(lValue == null ? "false" : lValue is bool lBool ? toJavaString(lBool) : "true");
+						lText = lValue == null ? "false" : lValue is bool lBool ? toJavaString(lBool) : "true";
+						break;
+					case 'c':
+						lText = lValue is char ? lValue.ToString() : char.ConvertFromUtf32(global::System.Convert.ToInt32(lValue, CultureInfo.InvariantCulture));
+						break;
+					case 'x':
+					case 'X':
+						// The digits of the value's own type, so that a negative int gives 8 of them.
+						lText = ((global::System.IFormattable)lValue).ToString(lConv.ToString(), CultureInfo.InvariantCulture);
 						break;
 					case 'd':
-						lRes.Append(global::System.Convert.ToInt64(aArgs[lArg++], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture));
+					case 'e':
+					case 'f':
+						global::System.IFormattable lNumber;
+						if (lConv == 'd')
+						{
+							long lLong = global::System.Convert.ToInt64(lValue, CultureInfo.InvariantCulture);
+							lSign = lLong < 0 ? "-" : "";
+							lNumber = global::System.Math.Abs((decimal)lLong);
+						}
+						else
+						{
+							double lDouble = global::System.Convert.ToDouble(lValue, CultureInfo.InvariantCulture);
+							lSign = lDouble < 0 ? "-" : "";
+							lNumber = global::System.Math.Abs(lDouble) < 1e28 ? global::System.Math.Abs(decimal.Parse(global::System.Convert.ToString(lValue, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture)) : (global::System.IFormattable)global::System.Math.Abs(lDouble);
+						}
+						int lDecimals = lConv == 'd' ? 0 : lPrec < 0 ? 6 : lPrec;
+						string lFraction = lDecimals > 0 ? "." + new string('0', lDecimals) : "";
+						lText = lNumber.ToString(lConv == 'e' ? "0" + lFraction + "e+00" : (lFlags.Contains(",") ? "#,0" : "0") + lFraction, CultureInfo.InvariantCulture);
+						lSign = lSign.Length == 0 && lFlags.Contains("+") ? "+" : lSign;
 						break;
 					default:
 						throw new global::System.FormatException("Unknown format conversion: %" + lConv);
 				}
-			}
-			return lRes.ToString();
+				if (lPrec >= 0 && (lConv == 's' || lConv == 'b') && lText.Length > lPrec)
+				{
+					lText = lText.Substring(0, lPrec);
+				}
+				if (lFlags.Contains("0") && lWidth > lSign.Length)
+				{
+					lText = lText.PadLeft(lWidth - lSign.Length, '0');
+				}
+				lText = lSign + lText;
+				return lFlags.Contains("-") ? lText.PadRight(lWidth) : lText.PadLeft(lWidth);
+			});
 		}
 
 		internal static string toJavaString(object aValue)
