@@ -49,6 +49,12 @@ namespace BeldeLix.Console
                 {
                     UserSelect(e.Node);
                 }
+                else if (e.Node.Tag != _pane.SelectedElement)
+                {
+                    // The TreeView selects its first node by itself: a node looks selected only
+                    // when it is the pane's, so that a click on it raises AfterSelect.
+                    Tree.SelectedNode = null;
+                }
             };
             Tree.NodeMouseDoubleClick += (sender, e) => UserDoubleClick(e.Node);
             var split = new SplitContainer { Dock = DockStyle.Fill };

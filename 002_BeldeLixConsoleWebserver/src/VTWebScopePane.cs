@@ -1204,7 +1204,7 @@ namespace BeldeLix.Console.Webserver
                     if (adxConsoleSolList.Contains(idFold))
                     {
                         strToolTip = "Item locked: Solution " + idFold + " found, but server '" +
-                                     adxConsoleSolList[idFold].Server +
+                                     connxServer +
                                      "' is different from server searched " + srvNameRef;
                     }
 

@@ -14,7 +14,8 @@ namespace BeldeLix.Console.Tests
 {
     /// <summary>
     /// A console started as Main starts it, on settings, saved web servers, solutions and
-    /// admin server host files made in a temp folder; modal dialogs are answered by a timer.
+    /// admin server host files made in a temp folder (the user's data folder, with the admin server
+    /// folder left to its default, adxadmin in it); modal dialogs are answered by a timer.
     /// </summary>
     public abstract class ConsoleTestBase : IDisposable
     {
@@ -37,8 +38,8 @@ namespace BeldeLix.Console.Tests
 
         protected ConsoleTestBase()
         {
-            Directory.CreateDirectory(Path.Combine(Dir, "admin"));
-            File.WriteAllText(Path.Combine(Dir, "console.ini"), "language=en\nuserdir=.\nadxadmin.dir=admin\n");
+            Directory.CreateDirectory(Path.Combine(Dir, "adxadmin"));
+            File.WriteAllText(Path.Combine(Dir, "console.ini"), "language=en\nuserdir=.\n");
             File.WriteAllText(Path.Combine(Dir, "solutions.xml"),
                 "<solutions><solution name='SOL1' label='Sales' server='app1.example.test' type='X3'><runtime server='app1.example.test'/></solution>" +
                 "<solution name='SOL3' server='app9.example.test' type='X3'><hostname>app9.example.test</hostname></solution></solutions>");
@@ -60,14 +61,14 @@ namespace BeldeLix.Console.Tests
 
         protected VTWebScopePane Pane => (VTWebScopePane)Form.ScopePane;
 
-        protected string Locks => File.Exists(Path.Combine(Dir, "admin", "locks.txt")) ? File.ReadAllText(Path.Combine(Dir, "admin", "locks.txt")) : "";
+        protected string Locks => File.Exists(Path.Combine(Dir, "adxadmin", "locks.txt")) ? File.ReadAllText(Path.Combine(Dir, "adxadmin", "locks.txt")) : "";
 
         protected VTWebResultPane View => (VTWebResultPane)Form.ModulePanel;
 
         /// <summary>A host file with one web server answering each screen with its name and a version mark.</summary>
         protected void WriteHost(string pHost, string pWeb, string pMark, string pMore = "")
         {
-            File.WriteAllText(Path.Combine(Dir, "admin", pHost + ".xml"),
+            File.WriteAllText(Path.Combine(Dir, "adxadmin", pHost + ".xml"),
                 "<host><component name='" + pWeb + "' family='WEB' component.web.path='/opt/" + pWeb + "'/>" + pMore +
                 "<webserver name='" + pWeb + "'>" +
                 "<webserver><module name='" + pWeb + "'><component.web.servername>" + pHost + "</component.web.servername></module></webserver>" +

@@ -31,6 +31,8 @@ namespace BeldeLix.Console.Tests
         {
             WriteWebs(Web1);
             Start();
+            System.Windows.Forms.Application.DoEvents();
+            Assert.Null(Form.Tree.SelectedNode);
             Form.UserSelect(Node("Production"));
             Assert.Same(Node("Production").Tag, Pane.SelectedElement);
             Assert.Equal(new[] { "New web server", "Delete web server", "", "Settings", "Services", "Publications", "Web services", "", "Refresh" }, MenuTexts());

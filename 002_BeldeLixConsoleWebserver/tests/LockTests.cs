@@ -67,7 +67,7 @@ namespace BeldeLix.Console.Tests
         [Fact]
         public void ConnectionRefused_StatusTextAndMessage()
         {
-            File.Delete(Path.Combine(Dir, "admin", "web2.xml"));
+            File.Delete(Path.Combine(Dir, "adxadmin", "web2.xml"));
             var titles = Answer(() => Form.UserDoubleClick(Node("WEB2")), f => DialogResult.OK);
             Assert.Equal(new[] { "Reading the publications" }, titles);
             Assert.Equal("Connection to the admin server failed", Form.StatusText);
@@ -77,7 +77,7 @@ namespace BeldeLix.Console.Tests
         [Fact]
         public void LockHeldByAnotherIsRefused()
         {
-            File.WriteAllText(Path.Combine(Dir, "admin", "locks.txt"), "web2/WEB2=other@elsewhere:1\n");
+            File.WriteAllText(Path.Combine(Dir, "adxadmin", "locks.txt"), "web2/WEB2=other@elsewhere:1\n");
             string message = null;
             var titles = Answer(() => Form.UserDoubleClick(Node("WEB2")), f => { message = MessageText(f); return DialogResult.OK; });
             Assert.Equal(new[] { "Locking the web server on its admin server..." }, titles);
@@ -89,7 +89,7 @@ namespace BeldeLix.Console.Tests
         public void SameServerAgainSendsNoSecondLock()
         {
             Form.UserDoubleClick(Node("WEB2"));
-            File.WriteAllText(Path.Combine(Dir, "admin", "locks.txt"), "");
+            File.WriteAllText(Path.Combine(Dir, "adxadmin", "locks.txt"), "");
             Form.UserDoubleClick(Node("WEB2"));
             ClickMenu("Services");
             Assert.Equal("", Locks);

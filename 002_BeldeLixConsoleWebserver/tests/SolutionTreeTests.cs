@@ -39,7 +39,7 @@ namespace BeldeLix.Console.Tests
             Assert.NotSame(Element("Sales").ElementIcon, Element("[ID:SOL2]").ElementIcon);
             Assert.Same(Element("[ID:SOL2]").ElementIcon, Element("[ID:SOL3]").ElementIcon);
             Assert.Equal("Item locked: This JavaWebServer is not in your solutions. Solution: SOL2  Server searched : ", Node("[ID:SOL2]").ToolTipText);
-            Assert.Equal("Item locked: Solution SOL3 found, but server 'app9.example.test' is different from server searched app9.example.test", Node("[ID:SOL3]").ToolTipText);
+            Assert.Equal("Item locked: Solution SOL3 found, but server 'app1.example.test' is different from server searched app9.example.test", Node("[ID:SOL3]").ToolTipText);
         }
 
         [Fact]
@@ -47,7 +47,7 @@ namespace BeldeLix.Console.Tests
         {
             var xmlWeb = (XmlDocument)Element("Production").Tag;
             Assert.NotNull(xmlWeb.SelectSingleNode("/webserver/getx3world/x3webadmin/reply/data/solutions"));
-            File.WriteAllText(Path.Combine(Dir, "admin", "web1.example.test.xml"), "<host><webserver name='WEB1'/></host>");
+            File.WriteAllText(Path.Combine(Dir, "adxadmin", "web1.example.test.xml"), "<host><webserver name='WEB1'/></host>");
             Assert.True(Pane.LoadWebServer(xmlWeb));
             Assert.Equal(3, Node("Production").Nodes.Count);
             Assert.False(Pane.LoadWebServer(new XmlDocument { InnerXml = "<webserver name='WEB1'/>" }));

@@ -41,7 +41,7 @@ namespace BeldeLix.Console.Comm.Client
     {
         public static ISadFsq NewSadfsq(IServer pServer, Config pConfig)
         {
-            return new SadFsqStandIn(pServer.Name, pConfig.GetPath("adxadmin.dir") ?? "");
+            return new SadFsqStandIn(pServer.Name, pConfig.GetPath("adxadmin.dir") ?? Path.Combine(pConfig.UserDir, "adxadmin"));
         }
     }
 
