@@ -44,9 +44,14 @@ namespace com.lornetro.util
 		/** Rend l'extension du nom (sans le point), ou une chaîne vide s'il n'en a pas. */
 		public virtual string getExtension()
 		{
-			string lName = getName();
-			int lPos = lName.LastIndexOf('.');
-			return (lPos == -1) ? "" : lName.Substring(lPos + 1);
+			return getExtension(getName());
+		}
+
+		/** Rend l'extension du nom aName (sans le point), ou une chaîne vide s'il n'en a pas. */
+		public static string getExtension(string aName)
+		{
+			int lPos = aName.LastIndexOf('.');
+			return (lPos == -1) ? "" : aName.Substring(lPos + 1);
 		}
 	}
 }

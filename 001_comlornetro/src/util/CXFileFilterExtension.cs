@@ -26,9 +26,7 @@ namespace com.lornetro.util
 
 		protected override bool matches(File aFile)
 		{
-			string lName = aFile.getName();
-			int lPos = lName.LastIndexOf('.');
-			string lExt = (lPos == -1) ? "" : lName.Substring(lPos + 1);
+			string lExt = CXFileBase.getExtension(aFile.getName());
 			return pExtensions.Exists(e => string.Equals(e, lExt, StringComparison.OrdinalIgnoreCase));
 		}
 	}
