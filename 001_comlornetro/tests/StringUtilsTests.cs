@@ -74,6 +74,7 @@ namespace com.lornetro.tests
 			string lStack = CXStringUtils.getExceptionStack(new InvalidOperationException("boom"));
 			Assert.StartsWith("System.InvalidOperationException: boom", lStack);
 			Assert.Equal("410062006300", CXStringUtils.strtoHexadecimal("Abc"));
+			Assert.Equal("0a00e900ac20", CXStringUtils.strtoHexadecimal("\né€"));
 		}
 
 		[Fact]

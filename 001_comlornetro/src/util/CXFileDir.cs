@@ -1175,7 +1175,8 @@ namespace com.lornetro.util
 				// the first segment is empty and the first step builds the root plus a separator.
 				text = "/";
 				text2 = String.instancehelper_substring(text2, 1);
-				array2 = String.instancehelper_split(aFilePath, Character.toString(File.separatorChar));
+				// The separator is quoted, since a lone '\' is no regular expression.
+				array2 = String.instancehelper_split(aFilePath, System.Text.RegularExpressions.Regex.Escape(Character.toString(File.separatorChar)));
 			}
 			string text3 = text;
 			CXFileDir cxfileDir = null;

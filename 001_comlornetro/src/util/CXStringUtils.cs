@@ -621,9 +621,9 @@ namespace com.lornetro.util
 			string aHex = "";
 			for(int i=0; i<aStr.Length;i++)  
 			{
-				// Each character becomes its lowercase hex value with "00" appended, with no zero
-				// padding; "A" gives "4100". aStr must not be null.
-				aHex+= ((int)aStr[i]).ToString("x", CultureInfo.InvariantCulture)+"00";  
+				// Each character becomes its two UTF-16 bytes in lowercase hex, low byte first;
+				// "A" gives "4100". aStr must not be null.
+				aHex+= (aStr[i] & 0xFF).ToString("x2", CultureInfo.InvariantCulture)+(aStr[i] >> 8).ToString("x2", CultureInfo.InvariantCulture);  
 			}
 			return aHex;
 		}
