@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
+using System.Security;
 using System.Windows.Forms;
 using System.Xml;
 using BeldeLix.Console.AdxComponents; // pour netAdxComponentProvider.CAdxComponentProvider;
@@ -441,13 +442,13 @@ namespace BeldeLix.Console.Webserver
                 string configPath = selectedWeb.GetStringValue("component.web.path");
                 string comment = "";
                 string serverName = Server.GetFullHostName(selectedWeb.ServerName, _cfgConfig);
-                // Values are joined as raw text into the XML, so a name containing markup
-                // characters makes LoadXml throw.
-                string docString = "<webserver name=\"" + id + "\" type=\"" + type + "\">" +
+                // Values are escaped as they are joined into the XML, so markup characters in a
+                // name or path stay text.
+                string docString = "<webserver name=\"" + SecurityElement.Escape(id) + "\" type=\"" + SecurityElement.Escape(type) + "\">" +
                                    "<label>" + label + "</label>" +
                                    "<comment>" + comment + "</comment>" +
-                                   "<configpath>" + configPath + "</configpath>" +
-                                   "<servername>" + serverName + "</servername>" +
+                                   "<configpath>" + SecurityElement.Escape(configPath) + "</configpath>" +
+                                   "<servername>" + SecurityElement.Escape(serverName) + "</servername>" +
                                    "</webserver>";
 
                 var xmlWeb = new XmlDocument();
@@ -1012,8 +1013,9 @@ namespace BeldeLix.Console.Webserver
                 return false;
             }
 
-            // Any exception while loading solutions is discarded and the method still returns
-            // true, so an incomplete tree gives no error to the caller.
+            // An exception while loading solutions closes the alert and the connection, is shown,
+            // and the method returns false.
+            ISadFsq cltServer = null;
             try
             {
                 // This reads the server name from "./module/component.web.servername", a different
@@ -1024,7 +1026,7 @@ namespace BeldeLix.Console.Webserver
                         .InnerText, _cfgConfig);
                 if (WebCtrl.LoadServer(server, _cfgConfig))
                 {
-                    ISadFsq cltServer = ClientBuilder.NewSadfsq(server, _cfgConfig);
+                    cltServer = ClientBuilder.NewSadfsq(server, _cfgConfig);
                     string respConnect = cltServer.Connect();
                     if (respConnect != AdxServer.CST_RESPONSE_OK)
                     {
@@ -1114,8 +1116,15 @@ namespace BeldeLix.Console.Webserver
                     cltServer.Close();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _console.FastDialog.CloseAlert();
+                cltServer?.Close();
+                MessageBox.Show(
+                    _consoleTextHelper.GetText("errLoadPubs") + "\r\n" + ex.Message,
+                    _consoleTextHelper.GetText("errCommandLaunch"), MessageBoxButtons.OK,
+                    MessageBoxIcon.Hand);
+                return false;
             }
 
             return true;
@@ -1277,7 +1286,7 @@ namespace BeldeLix.Console.Webserver
             ArrayList lstElemsTabFold = new ArrayList(lstElemFold.Values);
             // The tree node to fill is looked up by the "module" element's name attribute; if no
             // element was built under that id in CreateElements or NewWebServer, the cast yields
-            // null and setting Childs throws, which LoadWebServer's empty catch then swallows.
+            // null and setting Childs throws, which LoadWebServer's catch then shows.
             var webElem = (CModuleScopeElement)_lstWebElements[
                 pxmlWebServer.DocumentElement.SelectSingleNode("./module").Attributes["name"]
                     .InnerText];

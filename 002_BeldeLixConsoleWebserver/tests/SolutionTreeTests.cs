@@ -51,6 +51,9 @@ namespace BeldeLix.Console.Tests
             Assert.True(Pane.LoadWebServer(xmlWeb));
             Assert.Equal(3, Node("Production").Nodes.Count);
             Assert.False(Pane.LoadWebServer(new XmlDocument { InnerXml = "<webserver name='WEB1'/>" }));
+            ((XmlElement)xmlWeb.SelectSingleNode("//solution[@id='SOL2']")).RemoveAttribute("id");
+            Assert.Equal(new[] { "The command failed" }, Answer(() => Assert.False(Pane.LoadWebServer(xmlWeb)), f => System.Windows.Forms.DialogResult.OK));
+            Assert.Null(Form.AlertText);
         }
 
         [Fact]
