@@ -227,8 +227,7 @@ namespace com.lornetro.util
 		{
 			if (!this.exists())
 			{
-				string @string = new StringBuilder().append("Directory not found [").append(base.getAbsolutePath()).append("]").toString();
-				throw new IOException(@string);
+				throw new IOException(new StringBuilder().append("Directory not found [").append(base.getAbsolutePath()).append("]").toString());
 			}
 		}
 
@@ -263,10 +262,10 @@ namespace com.lornetro.util
 					aPath = CXFileBase.checkSeparator(aPath);
 					// One trailing separator is cut off, so "a/b/" becomes "a/b"; a root such as
 					// "/" becomes empty.
-					int num = String.instancehelper_length(aPath) - 1;
-					if (String.instancehelper_charAt(aPath, num) == File.separatorChar)
+					int lastPos = String.instancehelper_length(aPath) - 1;
+					if (String.instancehelper_charAt(aPath, lastPos) == File.separatorChar)
 					{
-						aPath = String.instancehelper_substring(aPath, 0, num);
+						aPath = String.instancehelper_substring(aPath, 0, lastPos);
 					}
 					result = aPath;
 				}
@@ -361,53 +360,53 @@ namespace com.lornetro.util
 		public virtual ArrayList getMyFiles(FileFilter aFilter, bool aWithDirs, bool aInstanciateTxtFiles)
 		{
 			this.failIfNotExist();
-			File[] array;
+			File[] files;
 			if (aFilter == null)
 			{
-				array = this.listFiles();
+				files = this.listFiles();
 			}
 			else
 			{
-				array = this.listFiles(aFilter);
+				files = this.listFiles(aFilter);
 			}
 			ArrayList result;
 			// A null listing means an I/O error or a path that is not a folder; it gives an empty
 			// list, while getMySortedFiles throws for the same case.
-			if (array == null)
+			if (files == null)
 			{
 				result = new ArrayList(0);
 			}
 			else
 			{
-				ArrayList arrayList = new ArrayList(array.Length);
-				for (int i = 0; i < array.Length; i++)
+				ArrayList myFiles = new ArrayList(files.Length);
+				for (int i = 0; i < files.Length; i++)
 				{
-					File file = array[i];
+					File file = files[i];
 					if (file.isFile())
 					{
-						CXFile element = this.newFile(file.getAbsolutePath(), aInstanciateTxtFiles);
+						CXFile fileItem = this.newFile(file.getAbsolutePath(), aInstanciateTxtFiles);
 						if (this.hasScanListener())
 						{
 							// The index passed is the position the item will take, that is, the
 							// count of items added before it at this level.
-							this.getScanListener().listenOneFile(this.getScanLevel(), arrayList.size(), element);
+							this.getScanListener().listenOneFile(this.getScanLevel(), myFiles.size(), fileItem);
 						}
-						arrayList.add(element);
+						myFiles.add(fileItem);
 					}
 					else
 					{
 						if (aWithDirs && file.isDirectory())
 						{
-							CXFileDir element2 = this.newFileDir(file.getAbsolutePath());
+							CXFileDir dirItem = this.newFileDir(file.getAbsolutePath());
 							if (this.hasScanListener())
 							{
-								this.getScanListener().listenOneFile(this.getScanLevel(), arrayList.size(), element2);
+								this.getScanListener().listenOneFile(this.getScanLevel(), myFiles.size(), dirItem);
 							}
-							arrayList.add(element2);
+							myFiles.add(dirItem);
 						}
 					}
 				}
-				result = arrayList;
+				result = myFiles;
 			}
 			return result;
 		}
@@ -452,51 +451,50 @@ namespace com.lornetro.util
 		public virtual ArrayList getMySortedFiles(FileFilter aFilter, bool aWithDirs, bool aInstanciateTxtFiles)
 		{
 			this.failIfNotExist();
-			File[] array;
+			File[] files;
 			if (aFilter == null)
 			{
-				array = this.listFiles();
+				files = this.listFiles();
 			}
 			else
 			{
-				array = this.listFiles(aFilter);
+				files = this.listFiles(aFilter);
 			}
 			// In this variant a failed listing throws, so a caller never takes an empty result for
 			// an empty folder.
-			if (array == null)
+			if (files == null)
 			{
-				string @string = new StringBuilder().append("Failed to list files: ").append(base.getAbsolutePath()).toString();
-				throw new IOException(@string);
+				throw new IOException(new StringBuilder().append("Failed to list files: ").append(base.getAbsolutePath()).toString());
 			}
 			// File sorts by abstract pathname; how case is ordered depends on the platform.
-			Arrays.sort(array);
-			ArrayList arrayList = new ArrayList(array.Length);
-			for (int i = 0; i < array.Length; i++)
+			Arrays.sort(files);
+			ArrayList myFiles = new ArrayList(files.Length);
+			for (int i = 0; i < files.Length; i++)
 			{
-				File file = array[i];
+				File file = files[i];
 				if (file.isFile())
 				{
-					CXFile element = this.newFile(file.getAbsolutePath(), aInstanciateTxtFiles);
+					CXFile fileItem = this.newFile(file.getAbsolutePath(), aInstanciateTxtFiles);
 					if (this.hasScanListener())
 					{
-						this.getScanListener().listenOneFile(this.getScanLevel(), arrayList.size(), element);
+						this.getScanListener().listenOneFile(this.getScanLevel(), myFiles.size(), fileItem);
 					}
-					arrayList.add(element);
+					myFiles.add(fileItem);
 				}
 				else
 				{
 					if (aWithDirs && file.isDirectory())
 					{
-						CXFileDir element2 = this.newFileDir(file.getAbsolutePath());
+						CXFileDir dirItem = this.newFileDir(file.getAbsolutePath());
 						if (this.hasScanListener())
 						{
-							this.getScanListener().listenOneFile(this.getScanLevel(), arrayList.size(), element2);
+							this.getScanListener().listenOneFile(this.getScanLevel(), myFiles.size(), dirItem);
 						}
-						arrayList.add(element2);
+						myFiles.add(dirItem);
 					}
 				}
 			}
-			return arrayList;
+			return myFiles;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -522,21 +520,17 @@ namespace com.lornetro.util
 		})]
 		private static bool waitFor(File file, int seconds)
 		{
-			// The variable num counts 100 ms naps and i counts finished groups of ten. The method
-			// returns false only after more than seconds+1 groups, so one second allows about 2–3
-			// s of waiting.
-			int i = 0;
-			int num = 0;
+			// The variable naps counts 100 ms naps and groups counts finished groups of ten. The
+			// method returns false only after more than seconds+1 groups, so one second allows about
+			// 2–3 s of waiting.
+			int groups = 0;
+			int naps = 0;
 			while (!file.exists())
 			{
-				int j = num;
-				num++;
-				if (j >= 10)
+				if (naps++ >= 10)
 				{
-					num = 0;
-					int k = i;
-					i++;
-					if (k > seconds)
+					naps = 0;
+					if (groups++ > seconds)
 					{
 						return false;
 					}
@@ -545,10 +539,10 @@ namespace com.lornetro.util
 				{
 					Thread.sleep(100L);
 				}
-				catch (InterruptedException ex)
+				catch (InterruptedException)
 				{
 				}
-				catch (global::java.lang.Exception ex2)
+				catch (Exception)
 				{
 					break;
 				}
@@ -586,27 +580,26 @@ namespace com.lornetro.util
 			{
 				aList = new CXSortListFiles();
 			}
-			CXSortListFiles result;
 			// Folders are always listed here, even when aSubDirs is false, so they can be walked;
 			// only files are added to aList.
-			foreach (File cxfile in this.getMyFiles(aFilter, true, aInstanciateTxtFiles))
+			foreach (File file in this.getMyFiles(aFilter, true, aInstanciateTxtFiles))
 			{
-				if (cxfile.isFile())
+				if (file.isFile())
 				{
-					aList.add(cxfile);
+					aList.add(file);
 				}
 				else
 				{
-					if (cxfile.isDirectory() && aSubDirs)
+					if (file.isDirectory() && aSubDirs)
 					{
 						// The listener and the depth are passed down before the recursive call, so
 						// the events for nested files carry their real level.
 						if (this.hasScanListener())
 						{
-							((CXFileDir)cxfile).setScanListner(this.getScanListener());
+							((CXFileDir)file).setScanListner(this.getScanListener());
 						}
-						((CXFileDir)cxfile).setScanLevel(this.getScanLevel() + 1);
-						((CXFileDir)cxfile).scanAllFiles(aList, aFilter, aSubDirs, aInstanciateTxtFiles);
+						((CXFileDir)file).setScanLevel(this.getScanLevel() + 1);
+						((CXFileDir)file).scanAllFiles(aList, aFilter, aSubDirs, aInstanciateTxtFiles);
 					}
 				}
 			}
@@ -616,8 +609,7 @@ namespace com.lornetro.util
 			{
 				this.getScanListener().listenEndScan();
 			}
-			result = aList;
-			return result;
+			return aList;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -677,23 +669,23 @@ namespace com.lornetro.util
 		})]
 		protected internal virtual bool processAllFiles(IXFileProcessor aXFileProcessor, bool aWithSubDirs, FileFilter aFilter)
 		{
-			bool flag = true;
-			foreach (File cxfile in this.getMyFiles(aFilter, true, false))
+			bool goOn = true;
+			foreach (File file in this.getMyFiles(aFilter, true, false))
 			{
-				if (!flag)
+				if (!goOn)
 				{
 					break;
 				}
 				// The result for a folder is stored, but the result of its recursive walk is
 				// ignored; only the processor's false for an item in this folder stops the loop,
 				// at the next item.
-				flag = aXFileProcessor.processFile(cxfile);
-				if (cxfile.isDirectory() && aWithSubDirs)
+				goOn = aXFileProcessor.processFile(file);
+				if (file.isDirectory() && aWithSubDirs)
 				{
-					((CXFileDir)cxfile).processAllFiles(aXFileProcessor, aWithSubDirs, aFilter);
+					((CXFileDir)file).processAllFiles(aXFileProcessor, aWithSubDirs, aFilter);
 				}
 			}
-			return flag;
+			return goOn;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -722,14 +714,14 @@ namespace com.lornetro.util
 			{
 				aList = new CXSortListFiles();
 			}
-			foreach (File cxfile in this.getMyFiles(aFilter, true, aInstanciateTxtFiles))
+			foreach (File file in this.getMyFiles(aFilter, true, aInstanciateTxtFiles))
 			{
-				if (cxfile.isDirectory())
+				if (file.isDirectory())
 				{
-					aList.add(cxfile);
+					aList.add(file);
 					if (aSubDirs)
 					{
-						((CXFileDir)cxfile).scanAllDirs(aList, aFilter, aSubDirs, aInstanciateTxtFiles);
+						((CXFileDir)file).scanAllDirs(aList, aFilter, aSubDirs, aInstanciateTxtFiles);
 					}
 				}
 			}
@@ -761,12 +753,12 @@ namespace com.lornetro.util
 			{
 				aList = new CXSortListFiles();
 			}
-			foreach (File cxfile in this.getMyFiles(aFilter, true, aInstanciateTxtFiles))
+			foreach (File file in this.getMyFiles(aFilter, true, aInstanciateTxtFiles))
 			{
-				aList.add(cxfile);
-				if (cxfile.isDirectory() && aSubDirs)
+				aList.add(file);
+				if (file.isDirectory() && aSubDirs)
 				{
-					((CXFileDir)cxfile).scanAll(aList, aFilter, aSubDirs, aInstanciateTxtFiles);
+					((CXFileDir)file).scanAll(aList, aFilter, aSubDirs, aInstanciateTxtFiles);
 				}
 			}
 			return aList;
@@ -829,30 +821,30 @@ namespace com.lornetro.util
 		{
 			// The count includes each deleted file and each removed folder, this one included when
 			// aRemoveMe is true.
-			int num = 0;
+			int count = 0;
 			if (this.exists())
 			{
-				foreach (File cxfile in this.getMyFiles(aFileFilter, true))
+				foreach (File file in this.getMyFiles(aFileFilter, true))
 				{
-					if (cxfile.isFile())
+					if (file.isFile())
 					{
 						// Recursion always passes true, so subfolders are deleted even by clean().
 						// A subfolder that still holds files the filter skipped will fail to
 						// delete and throw.
-						if (aFileFilter == null || aFileFilter.accept(cxfile))
+						if (aFileFilter == null || aFileFilter.accept(file))
 						{
-							((CXFile)cxfile).delete();
-							num++;
+							file.delete();
+							count++;
 						}
 					}
 					else
 					{
-						if (cxfile.isDirectory())
+						if (file.isDirectory())
 						{
 							// The filter is applied again to each file here; getMyFiles applies it
 							// to the listing too, so a folder the filter rejects is neither walked
 							// nor removed.
-							num += ((CXFileDir)cxfile).remove(true, aFileFilter);
+							count += ((CXFileDir)file).remove(true, aFileFilter);
 						}
 					}
 				}
@@ -862,18 +854,17 @@ namespace com.lornetro.util
 					// find the cause, instead of returning a partial count.
 					if (!this.delete())
 					{
-						Exception ex = new CException(-2, "Unable to delete [%s]. canWrite=[%b]. isEmpty=[%b]", new object[]
+						throw new CException(-2, "Unable to delete [%s]. canWrite=[%b]. isEmpty=[%b]", new object[]
 						{
 							base.getAbsolutePath(),
 							Boolean.valueOf(base.canWrite()),
 							Boolean.valueOf(this.isEmpty())
 						});
-						throw ex;
 					}
-					num++;
+					count++;
 				}
 			}
-			return num;
+			return count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -941,19 +932,16 @@ namespace com.lornetro.util
 		{
 			// Nulls and empty strings are skipped. Each part that remains gets a leading separator
 			// unless it already starts with "/" or "\", so ("a", "/b") gives "/a/b".
-			aArgs = ((aArgs != null && aArgs.Length != 0) ? aArgs : null);
 			StringBuilder stringBuilder = new StringBuilder();
 			if (aArgs != null && aArgs.Length != 0)
 			{
-				object[] array = aArgs;
-				for (int i = 0; i < array.Length; i++)
+				foreach (object arg in aArgs)
 				{
-					object obj = array[i];
-					string text = CXStringUtils.strFullTrim((obj == null) ? null : Object.instancehelper_toString(obj));
-					if (text != null && !String.instancehelper_isEmpty(text))
+					string part = CXStringUtils.strFullTrim((arg == null) ? null : Object.instancehelper_toString(arg));
+					if (part != null && !String.instancehelper_isEmpty(part))
 					{
-						int num = String.instancehelper_charAt(text, 0);
-						switch (num)
+						char firstChar = String.instancehelper_charAt(part, 0);
+						switch (firstChar)
 						{
 						case '/':
 							break;
@@ -963,7 +951,7 @@ namespace com.lornetro.util
 							stringBuilder.append(File.separatorChar);
 							break;
 						}
-						stringBuilder.append(text);
+						stringBuilder.append(part);
 					}
 				}
 			}
@@ -1022,70 +1010,70 @@ namespace com.lornetro.util
 		})]
 		public static long dirToUtf8(CXFileDir dir, FileFilter filter, java.nio.charset.Charset aDefCharset, bool verbose)
 		{
-			long num = 0L;
+			long count = 0L;
 			if (verbose)
 			{
 				global::java.lang.System.@out.println(new StringBuilder().append("Convert directory [").append(dir.getAbsolutePath()).append("]").toString());
 			}
-			foreach (File cxfile in dir.getMyFiles(filter, true))
+			foreach (File file in dir.getMyFiles(filter, true))
 			{
-				if (cxfile.isFile())
+				if (file.isFile())
 				{
 					// This stream is not closed here; readAll may close it, but the shown code
 					// does not prove that.
-					InputStream inputStream = new FileInputStream(cxfile);
-					com.lornetro.util.rsrc.CXRsrcTextReadInfo cxrsrcTextReadInfo = com.lornetro.util.rsrc.CXRsrcTextUnicodeReader.readAll(inputStream, null, aDefCharset);
+					InputStream inputStream = new FileInputStream(file);
+					com.lornetro.util.rsrc.CXRsrcTextReadInfo readInfo = com.lornetro.util.rsrc.CXRsrcTextUnicodeReader.readAll(inputStream, null, aDefCharset);
 					// ASCII and UTF-8 files are left as they are; only other encodings are
 					// rewritten, and only those count toward the total.
-					if (cxrsrcTextReadInfo.isAscii())
+					if (readInfo.isAscii())
 					{
 						if (verbose)
 						{
-							global::java.lang.System.@out.println(new StringBuilder().append("--> Skip ascii file [").append(cxfile.getName()).append("]").toString());
+							global::java.lang.System.@out.println(new StringBuilder().append("--> Skip ascii file [").append(file.getName()).append("]").toString());
 						}
 					}
-					else if (!cxrsrcTextReadInfo.isUtf8())
+					else if (!readInfo.isUtf8())
 					{
 						if (verbose)
 						{
-							global::java.lang.System.@out.println(new StringBuilder().append("--> Convert file [").append(cxfile.getName()).append("]").toString());
+							global::java.lang.System.@out.println(new StringBuilder().append("--> Convert file [").append(file.getName()).append("]").toString());
 						}
-						CXFileUtf8 cxfileUtf = new CXFileUtf8(dir, cxfile.getName());
+						CXFileUtf8 utf8File = new CXFileUtf8(dir, file.getName());
 						// Any earlier copy of the target is deleted first, so writeAll starts from
 						// an empty file.
-						if (cxfileUtf.exists())
+						if (utf8File.exists())
 						{
-							((CXFile)cxfileUtf).delete();
+							utf8File.delete();
 						}
 						// .java and .properties files are written without a BOM, because those
 						// compilers and loaders read a BOM as a character of the content.
-						if (String.instancehelper_equals(String.instancehelper_toLowerCase(cxfileUtf.getExtension()), "java") || String.instancehelper_equals(String.instancehelper_toLowerCase(cxfileUtf.getExtension()), "properties"))
+						if (String.instancehelper_equals(String.instancehelper_toLowerCase(utf8File.getExtension()), "java") || String.instancehelper_equals(String.instancehelper_toLowerCase(utf8File.getExtension()), "properties"))
 						{
-							cxfileUtf.writeAllNoBOM(cxrsrcTextReadInfo.getContent());
+							utf8File.writeAllNoBOM(readInfo.getContent());
 						}
 						else
 						{
-							cxfileUtf.writeAll(cxrsrcTextReadInfo.getContent());
+							utf8File.writeAll(readInfo.getContent());
 						}
-						num += 1L;
+						count += 1L;
 					}
 					else
 					{
 						if (verbose)
 						{
-							global::java.lang.System.@out.println(new StringBuilder().append("--> Skip utf-8 file [").append(cxfile.getName()).append("]").toString());
+							global::java.lang.System.@out.println(new StringBuilder().append("--> Skip utf-8 file [").append(file.getName()).append("]").toString());
 						}
 					}
 				}
 				else
 				{
-					if (cxfile.isDirectory())
+					if (file.isDirectory())
 					{
-						num += CXFileDir.dirToUtf8(new CXFileDir(cxfile.getAbsolutePath()), filter, aDefCharset, verbose);
+						count += CXFileDir.dirToUtf8(new CXFileDir(file.getAbsolutePath()), filter, aDefCharset, verbose);
 					}
 				}
 			}
-			return num;
+			return count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1154,46 +1142,45 @@ namespace com.lornetro.util
 		})]
 		public static CXFileDir createDir(string aFilePath)
 		{
-			string text = null;
-			string text2 = aFilePath;
-			object obj = ":\\";
-			string[] array2;
-			if (String.instancehelper_contains(aFilePath, (string)obj))
+			string root = null;
+			string rest = aFilePath;
+			string[] segments;
+			if (String.instancehelper_contains(aFilePath, ":\\"))
 			{
 				// A drive path such as "C:\a\b" splits into the drive "C" and the rest "a\b", and
 				// the drive gets its colon back; this relies on a single ":\" occurring in the
 				// path.
-				string[] array = String.instancehelper_split(aFilePath, ":\\\\");
-				text = new StringBuilder().append(array[0]).append(":").toString();
-				text2 = array[1];
-				text2 = String.instancehelper_replaceAll(text2, "/", "\\\\");
-				array2 = String.instancehelper_split(text2, "\\\\");
+				string[] driveAndRest = String.instancehelper_split(aFilePath, ":\\\\");
+				root = new StringBuilder().append(driveAndRest[0]).append(":").toString();
+				rest = driveAndRest[1];
+				rest = String.instancehelper_replaceAll(rest, "/", "\\\\");
+				segments = String.instancehelper_split(rest, "\\\\");
 			}
 			else
 			{
 				// Without a drive the root is "/", but the segments come from the full path, so
 				// the first segment is empty and the first step builds the root plus a separator.
-				text = "/";
-				text2 = String.instancehelper_substring(text2, 1);
+				root = "/";
+				rest = String.instancehelper_substring(rest, 1);
 				// The separator is quoted, since a lone '\' is no regular expression.
-				array2 = String.instancehelper_split(aFilePath, System.Text.RegularExpressions.Regex.Escape(Character.toString(File.separatorChar)));
+				segments = String.instancehelper_split(aFilePath, System.Text.RegularExpressions.Regex.Escape(Character.toString(File.separatorChar)));
 			}
-			string text3 = text;
-			CXFileDir cxfileDir = null;
-			for (int i = 0; i < array2.Length; i++)
+			string path = root;
+			CXFileDir dir = null;
+			for (int i = 0; i < segments.Length; i++)
 			{
-				text3 = text3 + File.separatorChar + array2[i];
-				cxfileDir = new CXFileDir(text3);
+				path = path + File.separatorChar + segments[i];
+				dir = new CXFileDir(path);
 				// A plain file that has the segment's name is not replaced; mkdir then fails, and
 				// the loop goes on with the deeper segments.
-				if (!cxfileDir.exists() || (cxfileDir.exists() && !cxfileDir.isDirectory()))
+				if (!dir.exists() || (dir.exists() && !dir.isDirectory()))
 				{
-					cxfileDir.mkdir();
+					dir.mkdir();
 				}
 			}
 			// This is the deepest segment, or null if there are no segments. Failed mkdir calls
 			// are not reported, so the caller should check exists().
-			return cxfileDir;
+			return dir;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1559,26 +1546,26 @@ namespace com.lornetro.util
 			{
 				aDstDir.mkdirs();
 			}
-			int num = 0;
+			int count = 0;
 			ArrayList myFiles = this.getMyFiles(aFilter, true);
-			foreach (File cxfile in myFiles)
+			foreach (File file in myFiles)
 			{
-				if (cxfile.isFile())
+				if (file.isFile())
 				{
-					((CXFile)cxfile).moveTo(aDstDir, cxfile.getName(), aDeleteExinstingFiles);
-					num++;
+					((CXFile)file).moveTo(aDstDir, file.getName(), aDeleteExinstingFiles);
+					count++;
 				}
 				else
 				{
-					if (cxfile.isDirectory())
+					if (file.isDirectory())
 					{
-						num += ((CXFileDir)cxfile).moveTo(new CXFileDir(aDstDir.getAbsolutePath(), cxfile.getName()), aFilter, aDeleteExinstingFiles, aCreateEmptyDir);
+						count += ((CXFileDir)file).moveTo(new CXFileDir(aDstDir.getAbsolutePath(), file.getName()), aFilter, aDeleteExinstingFiles, aCreateEmptyDir);
 					}
 				}
 			}
-			// num counts only files, including those in subfolders, so a branch with no files
+			// count holds only files, including those in subfolders, so a branch with no files
 			// leaves no empty destination folder unless aCreateEmptyDir is set.
-			if (num == 0 && !aCreateEmptyDir)
+			if (count == 0 && !aCreateEmptyDir)
 			{
 				aDstDir.delete();
 			}
@@ -1588,7 +1575,7 @@ namespace com.lornetro.util
 			{
 				this.delete();
 			}
-			return num;
+			return count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1636,27 +1623,27 @@ namespace com.lornetro.util
 			{
 				aDstDir.mkdirs();
 			}
-			int num = 0;
-			foreach (File cxfile in this.getMyFiles(aFilter, true))
+			int count = 0;
+			foreach (File file in this.getMyFiles(aFilter, true))
 			{
-				if (cxfile.isFile())
+				if (file.isFile())
 				{
-					((CXFile)cxfile).copyTo(aDstDir, cxfile.getName(), aDeleteExinstingFiles);
-					num++;
+					((CXFile)file).copyTo(aDstDir, file.getName(), aDeleteExinstingFiles);
+					count++;
 				}
 				else
 				{
-					if (cxfile.isDirectory())
+					if (file.isDirectory())
 					{
-						num += ((CXFileDir)cxfile).copyTo(new CXFileDir(aDstDir.getAbsolutePath(), cxfile.getName()), aFilter, aDeleteExinstingFiles, aCreateEmptyDir);
+						count += ((CXFileDir)file).copyTo(new CXFileDir(aDstDir.getAbsolutePath(), file.getName()), aFilter, aDeleteExinstingFiles, aCreateEmptyDir);
 					}
 				}
 			}
-			if (num == 0 && !aCreateEmptyDir)
+			if (count == 0 && !aCreateEmptyDir)
 			{
 				aDstDir.delete();
 			}
-			return num;
+			return count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1790,8 +1777,7 @@ namespace com.lornetro.util
 		{
 			if (srcDir == null || !srcDir.exists())
 			{
-				string @string = new StringBuilder().append("srcDir not found [").append((srcDir != null) ? srcDir.getAbsolutePath() : "null").append("]").toString();
-				throw new Exception(@string);
+				throw new Exception(new StringBuilder().append("srcDir not found [").append((srcDir != null) ? srcDir.getAbsolutePath() : "null").append("]").toString());
 			}
 			// A null extension list is treated like an empty one and rejected before any file is
 			// touched.
@@ -1805,12 +1791,12 @@ namespace com.lornetro.util
 			// An empty or missing charset falls back to ISO-8859-1; an unknown name makes
 			// Charset.forName throw.
 			Charset charset = (String.instancehelper_length(aDefCharset) == 0) ? Charset.forName("ISO-8859-1") : Charset.forName(aDefCharset);
-			long num = CXFileDir.dirToUtf8(srcDir, filter, charset, verbose);
+			long count = CXFileDir.dirToUtf8(srcDir, filter, charset, verbose);
 			if (verbose)
 			{
-				global::java.lang.System.@out.println(new StringBuilder().append("dirToUtf8 : ").append(num).append(" files have been converted to utf-8").toString());
+				global::java.lang.System.@out.println(new StringBuilder().append("dirToUtf8 : ").append(count).append(" files have been converted to utf-8").toString());
 			}
-			return num;
+			return count;
 		}
 
 		[LineNumberTable(new byte[]
