@@ -87,22 +87,20 @@ namespace com.lornetro.util
 		 */
 		public static string strFromChar(char aChar, int aLen)
 		{
-			int lChar = aChar;
-
 			if (aLen < 1)
 			{
 				return EMPTY;
 			}
 			else if (aLen == 1)
 			{
-				return ((char)lChar).ToString();
+				return aChar.ToString();
 			}
 			else
 			{
 				char[] lCharArray = new char[aLen];
 				for (int i = 0; i < aLen; i++)
 				{
-					lCharArray[i] = (char)lChar;
+					lCharArray[i] = aChar;
 				}
 				return new string(lCharArray);
 			}
@@ -113,8 +111,6 @@ namespace com.lornetro.util
 		 */
 		public static string strKeepCharGreaterThan(string aStr, char aCharLimit)
 		{
-			int lChar = aCharLimit;
-
 			int lLen = (aStr == null) ? 0 : aStr.Length;
 
 			if (lLen < 1)
@@ -126,11 +122,11 @@ namespace com.lornetro.util
 
 			for (int i = 0; i < lLen; i++)
 			{
-				int lCh = aStr[i];
+				char lCh = aStr[i];
 				// Characters equal to the limit are kept too.
-				if (lCh >= lChar)
+				if (lCh >= aCharLimit)
 				{
-					lNewStb.Append((char) lCh);
+					lNewStb.Append(lCh);
 				}
 			}
 
@@ -167,8 +163,6 @@ namespace com.lornetro.util
 		 */
 		public static int countChar(string aString, char aChar)
 		{
-			int lChar = aChar;
-
 			int lRes = 0;
 
 			if (aString != null)
@@ -177,7 +171,7 @@ namespace com.lornetro.util
 
 				for (int i = 0; i < lLen; i++)
 				{
-					if (aString[i] == lChar)
+					if (aString[i] == aChar)
 					{
 						lRes++;
 					}
@@ -306,15 +300,13 @@ namespace com.lornetro.util
 		 */
 		public static string strAdjustRight(string aValue, int aLen, char aLeadingChar)
 		{
-			int lChar = aLeadingChar;
-
 			// aValue must not be null. A negative aLen makes lDiff positive, and Substring then
 			// throws.
 			int lDiff = aValue.Length - aLen;
 
 			if (lDiff < 0)
 			{
-				return strFromChar((char)lChar, -lDiff) + aValue;
+				return strFromChar(aLeadingChar, -lDiff) + aValue;
 			}
 			else if (lDiff > 0)
 			{
@@ -333,13 +325,11 @@ namespace com.lornetro.util
 		 */
 		public static string strAdjustLeft(string aValue, int aLen, char aLeadingChar)
 		{
-			int lChar = aLeadingChar;
-
 			int lDiff = aValue.Length - aLen;
 
 			if (lDiff < 0)
 			{
-				return aValue + strFromChar((char)lChar, -lDiff);
+				return aValue + strFromChar(aLeadingChar, -lDiff);
 			}
 			else if (lDiff > 0)
 			{
@@ -388,15 +378,13 @@ namespace com.lornetro.util
 		/** Retourne la partie de droite après le dernier délimiteur (sans compter le délimiteur) */
 		public static string strRightBack(string aStr, char aDelim)
 		{
-			int lChar = aDelim;
-			return strRightBack(aStr, ((char)lChar).ToString());
+			return strRightBack(aStr, aDelim.ToString());
 		}
 
 		/** Retourne la partie de gauche jusqu'au dernier délimiteur (sans compter le délimiteur) */
 		public static string strLeftBack(string aStr, char aDelim)
 		{
-			int lChar = aDelim;
-			return strLeftBack(aStr, ((char)lChar).ToString());
+			return strLeftBack(aStr, aDelim.ToString());
 		}
 
 		public static string getExceptionStack(Exception e)
@@ -428,8 +416,7 @@ namespace com.lornetro.util
 
 		public static bool isTrimableChar(char aChar)
 		{
-			int lChar = aChar;
-			return (CXStringUtils.TRIMABLE_CHARS.IndexOf((char)lChar) != -1);
+			return (CXStringUtils.TRIMABLE_CHARS.IndexOf(aChar) != -1);
 		}
 
 		/**
@@ -496,8 +483,7 @@ namespace com.lornetro.util
 		 */
 		public static bool isWordSeparatorChar(char aChar)
 		{
-			int lChar = aChar;
-			return (CXStringUtils.WORD_SPARATOR_CHARS.IndexOf((char)lChar) != -1);
+			return (CXStringUtils.WORD_SPARATOR_CHARS.IndexOf(aChar) != -1);
 		}
 
 
@@ -593,14 +579,12 @@ namespace com.lornetro.util
 		
 		public static string strLeft(string aStr, char aDelim)
 		{
-			int lChar = aDelim;
-			return strLeft(aStr, ((char)lChar).ToString());
+			return strLeft(aStr, aDelim.ToString());
 		}
 		
 		public static string strRight(string aStr, char aDelim)
 		{
-			int lChar = aDelim;
-			return strRight(aStr, ((char)lChar).ToString());
+			return strRight(aStr, aDelim.ToString());
 		}
 		
 		public static double strToDouble(string aStr, double aDefValue)
@@ -618,14 +602,14 @@ namespace com.lornetro.util
 		}
 		
 		public static string strtoHexadecimal(string aStr){
-			string aHex = "";
+			string lHex = "";
 			for(int i=0; i<aStr.Length;i++)  
 			{
 				// Each character becomes its two UTF-16 bytes in lowercase hex, low byte first;
 				// "A" gives "4100". aStr must not be null.
-				aHex+= (aStr[i] & 0xFF).ToString("x2", CultureInfo.InvariantCulture)+(aStr[i] >> 8).ToString("x2", CultureInfo.InvariantCulture);  
+				lHex+= (aStr[i] & 0xFF).ToString("x2", CultureInfo.InvariantCulture)+(aStr[i] >> 8).ToString("x2", CultureInfo.InvariantCulture);  
 			}
-			return aHex;
+			return lHex;
 		}
 
 		public static java.util.List strToList(string aSourceStr, string separateurChar){
@@ -657,14 +641,13 @@ namespace com.lornetro.util
 		
 		public static short strToShort(string aStr, short aDefValue)
 		{
-			int lDefValue = aDefValue;
 			try
 			{
 				return java.lang.Short.parseShort(aStr);
 			}
 			catch (Exception)
 			{
-				return (short)lDefValue;
+				return aDefValue;
 			}
 		}
 		
