@@ -23,7 +23,7 @@ namespace com.lornetro.util.tester
 		public virtual string[] getArgs() => pArgs;
 
 		/** Initialisation statique de la classe, appelée par les classes dérivées. */
-		public static void qo()
+		public static void staticInit()
 		{
 		}
 

@@ -22,7 +22,7 @@ namespace com.lornetro.testers.util.file
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void  eu()
+		public new static void staticInit()
 		{
 		}
 		
@@ -31,7 +31,7 @@ namespace com.lornetro.testers.util.file
 		{
 			{
 				// Runs the base type's static setup before this type is first used.
-				global::com.lornetro.util.tester.CConfigTester.qo();
+				CConfigTester.staticInit();
 			}
 		}
 
