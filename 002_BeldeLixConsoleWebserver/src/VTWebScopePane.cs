@@ -573,7 +573,7 @@ namespace BeldeLix.Console.Webserver
                         }
                         else if (mi.Text == _consoleTextHelper.GetText("btnWebservices"))
                         {
-                            WebCtrl.loadWebServicesResultPane(xmlWeb);
+                            WebCtrl.LoadWebServicesResultPane(xmlWeb);
                         }
                     }
                 }
@@ -597,12 +597,12 @@ namespace BeldeLix.Console.Webserver
         /// </summary>
         private void MenuWebServer_Clicked(object sender, EventArgs e) //C_VT_WEBSERVER_CONFIG
         {
-            MenuServices(3);
+            ShowWebServerPane(3);
         }
 
-        private void MenuServices(int pane)
+        private void ShowWebServerPane(int pane)
         {
-            bool visu = false;
+            bool showLockNotice = false;
             if (GetSelectedElement() != null)
             {
                 IModuleScopeElement elemWeb = GetSelectedElement();
@@ -619,14 +619,14 @@ namespace BeldeLix.Console.Webserver
                 else
                 {
                     // With nothing locked yet, the lock notice is always shown.
-                    visu = true;
+                    showLockNotice = true;
                 }
 
                 // The previous server is unlocked only when a different server was locked before.
                 // Selecting the same one again neither unlocks nor relocks it.
                 if ((webOldId != "") && (webOldId != elemWebId))
                 {
-                    visu = true;
+                    showLockNotice = true;
                     CheckLockWebControl(xmlOldWeb);
                 }
 
@@ -638,7 +638,7 @@ namespace BeldeLix.Console.Webserver
 
                     if (WebCtrl.LoadServer(server, _cfgConfig))
                     {
-                        if (visu)
+                        if (showLockNotice)
                         {
                             _console.FastDialog.Alert(IConsoleAlertIcon.CAI_INFORMATION,
                                 _consoleTextHelper.GetText("msgCommandLaunchLock"));
@@ -705,7 +705,7 @@ namespace BeldeLix.Console.Webserver
                                 WebCtrl.LoadWebServerResultPane(xmlWebAdmin);
                                 break;
                             default:
-                                WebCtrl.loadWebServicesResultPane(xmlWebAdmin);
+                                WebCtrl.LoadWebServicesResultPane(xmlWebAdmin);
                                 break;
                         }
                     }
@@ -719,7 +719,7 @@ namespace BeldeLix.Console.Webserver
         /// </summary>
         private void MenuServices_Clicked(object sender, EventArgs e)
         {
-            MenuServices(2);
+            ShowWebServerPane(2);
         }
 
         /// <summary>
@@ -728,12 +728,12 @@ namespace BeldeLix.Console.Webserver
         /// </summary>
         private void MenuFolders_Clicked(object sender, EventArgs e)
         {
-            MenuServices(1);
+            ShowWebServerPane(1);
         }
 
         private void MenuWebServices_Clicked(object sender, EventArgs e)
         {
-            MenuServices(0);
+            ShowWebServerPane(0);
         }
 
         /// <summary>
@@ -828,8 +828,8 @@ namespace BeldeLix.Console.Webserver
                         return;
                     }
 
-                    // As in MenuServices, the locked element is recorded only after a successful
-                    // lock.
+                    // As in ShowWebServerPane, the locked element is recorded only after a
+                    // successful lock.
                     oldSelectedElement = pElem;
 
                     // pour le sel
@@ -1078,16 +1078,16 @@ namespace BeldeLix.Console.Webserver
                         }
 
                         // Build node list
-                        XmlNodeList lstSvc = retDoc.SelectNodes(
+                        XmlNodeList lstSolutions = retDoc.SelectNodes(
                             "/x3webadmin/reply/data/solutions/solution");
 
                         // local components
                         CAdxSolutionList cacSolutions = ModuleCtrl.getSolutionListDelegate();
 
                         // Build elements if exist
-                        if (lstSvc.Count > 0)
+                        if (lstSolutions.Count > 0)
                         {
-                            BuildTreeView(pxmlWebServer, lstSvc, cacSolutions);
+                            BuildTreeView(pxmlWebServer, lstSolutions, cacSolutions);
                         }
                         else
                         {
@@ -1130,11 +1130,11 @@ namespace BeldeLix.Console.Webserver
             return true;
         }
 
-        private void BuildTreeView(XmlDocument pxmlWebServer, XmlNodeList lstSvc,
+        private void BuildTreeView(XmlDocument pxmlWebServer, XmlNodeList lstSolutions,
             CAdxSolutionList adxConsoleSolList)
         {
             SortedList lstElemFold = new SortedList();
-            foreach (XmlNode xmlFold in lstSvc)
+            foreach (XmlNode xmlFold in lstSolutions)
             {
                 var idFold = xmlFold.Attributes["id"].InnerText;
                 string representationTxt = "";

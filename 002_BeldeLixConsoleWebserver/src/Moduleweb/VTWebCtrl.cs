@@ -138,7 +138,7 @@ namespace BeldeLix.Console.Moduleweb
             ShowScreenData(VTWebServerScreenType.FOLDERS, LoadScreen(pXmlWeb, VTWebServerScreenType.FOLDERS));
         }
 
-        public void loadWebServicesResultPane(XmlDocument pXmlWeb)
+        public void LoadWebServicesResultPane(XmlDocument pXmlWeb)
         {
             ShowScreenData(VTWebServerScreenType.WEBSERVICES, LoadScreen(pXmlWeb, VTWebServerScreenType.WEBSERVICES));
         }
