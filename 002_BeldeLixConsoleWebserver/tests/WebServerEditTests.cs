@@ -92,7 +92,8 @@ namespace BeldeLix.Console.Tests
         {
             string record = Path.Combine(Dir, "help.txt");
             string viewer = Path.Combine(Dir, "viewer.sh");
-            File.WriteAllText(viewer, "#!/bin/sh\necho \"$@\" > " + record + "\n");
+            // The record appears whole, by a rename, so that it is never read half written.
+            File.WriteAllText(viewer, "#!/bin/sh\necho \"$@\" > " + record + ".tmp && mv " + record + ".tmp " + record + "\n");
             System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
             Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
             ClickTool(Form.ScopeToolBar, "Help on web servers");
